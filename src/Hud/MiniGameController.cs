@@ -1,0 +1,17 @@
+using CoreScript.Managers;
+using CoreScript.Scene;
+using UnityEngine;
+
+namespace CoreScript.Hud
+{
+    /// <summary>
+    /// Reports the mini-game menu status when the menu scene starts.
+    /// </summary>
+    public class MiniGameController     :   MonoBehaviour
+    {
+        private void Start()
+        {
+            GameStatusData.Instance.responseGameStatus(GameStatus.MiniGameMenu);
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System.Collections;
+using CoreScript.Managers;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace CoreScript.Hud
+{
+    /// <summary>
+    /// One star icon. It is marked lost only when its fade and particle sequence ends, 0.8 seconds
+    /// in total.
+    /// </summary>
+    public class MiniGameHudLostStar    :   MonoBehaviour
+    {
+        [SerializeField] private Animator animator;
+        private const float FirstTime = 0.4f;
+        private const float SecondTime = 0.4f;
+        public bool isStarLost;
+        public float lostTime;
+        [SerializeField] private ParticleSystem starParticle;
+        
+        public void StarLost()
+        {
+            // isStarLost stays false for those 0.8 seconds, so repeat calls during the fade start
+            // the sequence again.
+            if(isStarLost) return;
+            animator.Play("StarFade");
+            StartCoroutine(Timer());
+        }
+
+        private IEnumerator Timer()
+        {
+            yield return Yielding.Get(FirstTime);
+            starParticle.Emit(1);
+            yield return Yielding.Get(SecondTime);
+            isStarLost = true;
+        }
+    }
+}
