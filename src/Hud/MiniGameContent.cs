@@ -1,6 +1,6 @@
 using CoreScript.Managers;
 using CoreScript.MissionAndItems.Missions;
-using CoreScript.MissionAndItems.Season2Missions;
+using static CoreScript.MissionAndItems.Season2Missions;
 using CoreScript.Scene;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,0 +1,66 @@
+// Plays Unity's part for the main-menu scene: makes the objects that the scene holds and sets
+// their fields as the scene's data does. Awake runs as each is added; Start on the first frame.
+using System.Collections.Generic;
+using System.Linq;
+using CoreScript.Hud;
+using CoreScript.Managers;
+using CoreScript.Scene;
+using UnityEngine;
+using UnityEngine.UI;
+using ZalsaZa.Network.Script.Authentication;
+
+namespace Example
+{
+    public class MainMenuScene
+    {
+        public static readonly GameStatus[] Statuses =
+        {
+            GameStatus.MainMenu, GameStatus.SeasonMenu, GameStatus.MiniGameMenu,
+            GameStatus.SettingPopup, GameStatus.InAppPurchase, GameStatus.RegisterPopup
+        };
+
+        /// <summary>touch, play, minigame, setting, bill and register.</summary>
+        public readonly Dictionary<string, Button> buttons = new Dictionary<string, Button>();
+        public readonly GameObject[] screens = Statuses.Select(status => new GameObject(status.ToString())).ToArray();
+        public readonly GameObject[] seasonPages = { new GameObject("Season1"), new GameObject("Season2") };
+        public readonly Animator fadeAnimator = new GameObject("Fade").AddComponent<Animator>();
+        public readonly Animator introAnimator = new GameObject("ButtonsIntro").AddComponent<Animator>();
+        public readonly GameObject loadingCanvas = new GameObject("LoadingCanvas");
+        public readonly GameObject bikeAnimation = new GameObject("Bike");
+        public readonly GameObject otherAnimation = new GameObject("CharacterAnimation");
+        public readonly AudioData buttonFx = ScriptableObject.CreateInstance<AudioData>();
+        public readonly GameManager gameManager;
+
+        public MainMenuScene()
+        {
+            var fadeScreen = Host.Add<FadeScreen>(fadeAnimator.gameObject, ("animator", fadeAnimator));
+            var hud = Host.Add<GameHud>(new GameObject("Hud"), ("fadeScreen", fadeScreen), ("statuses", Statuses), ("screens", screens));
+            var managers = new GameObject("GameManager");
+            gameManager = Host.Add<GameManager>(managers, ("gameHud", hud),
+                ("sceneController", managers.AddComponent<SceneController>()), ("inventory", managers.AddComponent<Inventory>()));
+
+            loadingCanvas.SetActive(false);
+            Host.Add<Loading>(new GameObject("Loading"), ("canvas", loadingCanvas), ("scenesList", new[] { ScenesList.Level1 }),
+                ("bikeUiAnimation", bikeAnimation), ("mahdiyarUiAnimation", otherAnimation));
+
+            seasonPages[1].SetActive(false);
+            var seasonPager = Host.Add<ContentInteraction>(new GameObject("SeasonPager"), ("seasonPages", seasonPages));
+
+            buttonFx.clip = new AudioClip { name = "Click", length = 0.2f };
+            Host.Add<MainMenu>(new GameObject("MainMenu"), ("touchScreen", MakeButton("touch")), ("buttonsIntroAnimator", introAnimator),
+                ("gameCenterController", new GameObject("GameCenter").AddComponent<GameCenterController>()));
+            Host.Add<MainMenuController>(new GameObject("MainMenuController"), ("contentInteraction", seasonPager),
+                ("changeSceneData", Resources.Load<ChangeSceneData>("Scene/ChangeSceneData")),
+                ("playButton", MakeButton("play")), ("miniGameButton", MakeButton("minigame")), ("settingButton", MakeButton("setting")),
+                ("billButton", MakeButton("bill")), ("registerButton", MakeButton("register")), ("buttonFx", buttonFx));
+        }
+
+        /// <summary>A button whose press state carries a ButtonAnimationControl.</summary>
+        private Button MakeButton(string name)
+        {
+            var gameObject = new GameObject(name);
+            gameObject.AddComponent<Animator>().AddBehaviour<ButtonAnimationControl>();
+            return buttons[name] = gameObject.AddComponent<Button>();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace CoreScript.MissionAndItems.Missions
+{
+    public enum CharacterClothes
+    {
+        Default,
+        Casual
+    }
+}

@@ -1,0 +1,9 @@
+namespace CoreScript.MissionAndItems.Missions
+{
+    public enum NameItem
+    {
+        Key,
+        Ticket,
+        Book
+    }
+}

@@ -1,0 +1,8 @@
+namespace CoreScript.Scene
+{
+    public enum Season
+    {
+        Season1,
+        Season2
+    }
+}
