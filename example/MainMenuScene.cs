@@ -23,7 +23,6 @@ namespace Example
         public readonly Dictionary<string, Button> buttons = new Dictionary<string, Button>();
         public readonly GameObject[] screens = Statuses.Select(status => new GameObject(status.ToString())).ToArray();
         public readonly GameObject[] seasonPages = { new GameObject("Season1"), new GameObject("Season2") };
-        public readonly Animator fadeAnimator = new GameObject("Fade").AddComponent<Animator>();
         public readonly Animator introAnimator = new GameObject("ButtonsIntro").AddComponent<Animator>();
         public readonly GameObject loadingCanvas = new GameObject("LoadingCanvas");
         public readonly GameObject bikeAnimation = new GameObject("Bike");
@@ -33,11 +32,7 @@ namespace Example
 
         public MainMenuScene()
         {
-            var fadeScreen = Host.Add<FadeScreen>(fadeAnimator.gameObject, ("animator", fadeAnimator));
-            var hud = Host.Add<GameHud>(new GameObject("Hud"), ("fadeScreen", fadeScreen), ("statuses", Statuses), ("screens", screens));
-            var managers = new GameObject("GameManager");
-            gameManager = Host.Add<GameManager>(managers, ("gameHud", hud),
-                ("sceneController", managers.AddComponent<SceneController>()), ("inventory", managers.AddComponent<Inventory>()));
+            gameManager = AddGameManager(Statuses, screens);
 
             loadingCanvas.SetActive(false);
             Host.Add<Loading>(new GameObject("Loading"), ("canvas", loadingCanvas), ("scenesList", new[] { ScenesList.Level1 }),
@@ -53,6 +48,19 @@ namespace Example
                 ("changeSceneData", Resources.Load<ChangeSceneData>("Scene/ChangeSceneData")),
                 ("playButton", MakeButton("play")), ("miniGameButton", MakeButton("minigame")), ("settingButton", MakeButton("setting")),
                 ("billButton", MakeButton("bill")), ("registerButton", MakeButton("register")), ("buttonFx", buttonFx));
+        }
+
+        /// <summary>
+        /// The HUD, with its fade screen, and the managers that every scene holds.
+        /// </summary>
+        public static GameManager AddGameManager(GameStatus[] statuses, GameObject[] screens)
+        {
+            var fade = new GameObject("Fade");
+            var fadeScreen = Host.Add<FadeScreen>(fade, ("animator", fade.AddComponent<Animator>()));
+            var hud = Host.Add<GameHud>(new GameObject("Hud"), ("fadeScreen", fadeScreen), ("statuses", statuses), ("screens", screens));
+            var managers = new GameObject("GameManager");
+            return Host.Add<GameManager>(managers, ("gameHud", hud),
+                ("sceneController", managers.AddComponent<SceneController>()), ("inventory", managers.AddComponent<Inventory>()));
         }
 
         /// <summary>A button whose press state carries a ButtonAnimationControl.</summary>

@@ -123,41 +123,41 @@ namespace CoreScript.Hud
 
         private void Yes()
         {
-            // The event is raised before the canvas is hidden, so a subscriber can open a new
-            // popup that this line then hides.
-            messageData.yesAction?.Invoke(messageType);
+            // The canvas is hidden before the event is raised, so a popup that a subscriber opens
+            // stays shown.
             canvas.gameObject.SetActive(false);
+            messageData.yesAction?.Invoke(messageType);
         }
 
         private void No()
         {
-            messageData.noAction?.Invoke(messageType);
             canvas.gameObject.SetActive(false);
+            messageData.noAction?.Invoke(messageType);
         }
 
         private void Confirm()
         {
-            messageData.confirmAction?.Invoke(messageType);
             canvas.gameObject.SetActive(false);
+            messageData.confirmAction?.Invoke(messageType);
         }
 
         private void YesAction()
         {
             // A null callback is skipped and the popup still closes.
-            responseToSubmitAction?.Invoke();
             canvas.gameObject.SetActive(false);
+            responseToSubmitAction?.Invoke();
         }
 
         private void NoAction()
         {
-            responseToCancelAction?.Invoke();
             canvas.gameObject.SetActive(false);
+            responseToCancelAction?.Invoke();
         }
 
         private void ConfirmAction()
         {
-            responseToSubmitAction?.Invoke();
             canvas.gameObject.SetActive(false);
+            responseToSubmitAction?.Invoke();
         }
     }
 }

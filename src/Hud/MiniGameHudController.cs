@@ -60,10 +60,9 @@ namespace CoreScript.Hud
         private float enableTimer;
 
         /// <summary>
-        /// Never set in this class, so Hint returns early unless bottomIsEnable is set from the
-        /// Inspector.
+        /// Set by the scene; Hint does nothing while it is false.
         /// </summary>
-        private bool bottomIsEnable;
+        [SerializeField] private bool bottomIsEnable;
         #endregion
 
 
@@ -159,7 +158,7 @@ namespace CoreScript.Hud
         public void Hint()
         {
             // Drops the first star not yet lost and calls the hint listeners once per click. A
-            // star in the middle of fading is not yet marked lost, so it may be chosen again.
+            // star is marked lost when its fade starts, so a fading star is not chosen again.
             if (!bottomIsEnable || starCount <= 0) return;
             foreach (var t in stars)
             {

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 namespace CoreScript.Hud
 {
     /// <summary>
-    /// One star icon. It is marked lost only when its fade and particle sequence ends, 0.8 seconds
+    /// One star icon. It is marked lost when its fade and particle sequence starts, 0.8 seconds
     /// in total.
     /// </summary>
     public class MiniGameHudLostStar    :   MonoBehaviour
@@ -20,9 +20,9 @@ namespace CoreScript.Hud
         
         public void StarLost()
         {
-            // isStarLost stays false for those 0.8 seconds, so repeat calls during the fade start
-            // the sequence again.
+            // Marked at once, so repeat calls during the fade don't start the sequence again.
             if(isStarLost) return;
+            isStarLost = true;
             animator.Play("StarFade");
             StartCoroutine(Timer());
         }
@@ -32,7 +32,6 @@ namespace CoreScript.Hud
             yield return Yielding.Get(FirstTime);
             starParticle.Emit(1);
             yield return Yielding.Get(SecondTime);
-            isStarLost = true;
         }
     }
 }

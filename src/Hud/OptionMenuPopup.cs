@@ -73,8 +73,8 @@ namespace CoreScript.Hud
             OptionPopupManager.Instance.optionPopupData.cameraStatusForYesChoice.SetStatusForNextScene();
             cameraStatus = OptionPopupManager.Instance.optionPopupData.cameraStatusForYesChoice;
 
-            // Adds a handler on every click without removing it, so the camera status is applied
-            // again whenever goNextScene fires.
+            // Applies the camera status again when the next scene loads; the handler then removes
+            // itself.
             GameManager.Instance.goNextScene += SetCameraForNextScene;
 
             canvas.SetActive(false);
@@ -146,6 +146,7 @@ namespace CoreScript.Hud
 
         private void SetCameraForNextScene()
         {
+            GameManager.Instance.goNextScene -= SetCameraForNextScene;
             cameraStatus.SetStatusForNextScene();
         }
     }

@@ -25,10 +25,12 @@ namespace CoreScript.Managers {
             missionsSource = Resources.Load<Season2Missions>(missionPath);
         }
 
-        void Start() {
-            // Subscribed in Start but removed in OnDisable, so disabling and enabling again leaves
-            // the handler unsubscribed.
+        void OnEnable() {
+            // Subscribed in OnEnable and removed in OnDisable, so it reacts whenever enabled.
             missionsSource.refresh += SetActivationOnClick;
+        }
+
+        void Start() {
             SetActivationOnStart();
         }
 
@@ -46,14 +48,15 @@ namespace CoreScript.Managers {
         }
 
         void SetActivationOnClick(S2MissionName missionName) {
-            // Reacts to one refresh only; later mission completions are ignored until the
-            // component is loaded again.
+            // Reacts to the first refresh that applies a listed mission; later mission completions
+            // are ignored until the component is loaded again.
             if (!actionCalled) {
-                actionCalled = true;
                 for (int i = 0; i < s2ListOfMission.Length; i++) {
                     if (s2ListOfMission[i] == missionName &&
-                        missionsSource.s2Mission[(int) s2ListOfMission[i]].infoForMission.missionIsDone)
+                        missionsSource.s2Mission[(int) s2ListOfMission[i]].infoForMission.missionIsDone) {
                         gameObject.SetActive(isActive[i]);
+                        actionCalled = true;
+                    }
                 }
             }
         }
