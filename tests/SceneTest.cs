@@ -18,8 +18,14 @@ namespace CoreScript.Tests
 
         protected SceneTest()
         {
-            Host.Reset();
             PlayerPrefs.DeleteAll();
+            Restart();
+        }
+
+        /// <summary>A new start of the program, which keeps the saved PlayerPrefs.</summary>
+        protected void Restart()
+        {
+            Host.Reset();
             GameStatusData.Instance.responseGameStatus += (status, index) => statuses.Add(status);
         }
 
