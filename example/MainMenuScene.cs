@@ -63,12 +63,14 @@ namespace Example
                 ("sceneController", managers.AddComponent<SceneController>()), ("inventory", managers.AddComponent<Inventory>()));
         }
 
+        private Button MakeButton(string name) => buttons[name] = AddAnimatedButton(name);
+
         /// <summary>A button whose press state carries a ButtonAnimationControl.</summary>
-        private Button MakeButton(string name)
+        public static Button AddAnimatedButton(string name)
         {
             var gameObject = new GameObject(name);
             gameObject.AddComponent<Animator>().AddBehaviour<ButtonAnimationControl>();
-            return buttons[name] = gameObject.AddComponent<Button>();
+            return gameObject.AddComponent<Button>();
         }
     }
 }

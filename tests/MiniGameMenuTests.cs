@@ -30,9 +30,7 @@ namespace CoreScript.Tests
             content = new GameObject("Content").transform;
             left = Add<Button>("Left");
             right = Add<Button>("Right");
-            var backObject = new GameObject("Back");
-            backObject.AddComponent<Animator>().AddBehaviour<ButtonAnimationControl>();
-            back = backObject.AddComponent<Button>();
+            back = MainMenuScene.AddAnimatedButton("Back");
             dots = new[] { Add<Image>("Dot1"), Add<Image>("Dot2"), Add<Image>("Dot3") };
             (buttonFx, lockFx) = (ScriptableObject.CreateInstance<AudioData>(), ScriptableObject.CreateInstance<AudioData>());
             (buttonFx.clip, lockFx.clip) = (new AudioClip(), new AudioClip());
