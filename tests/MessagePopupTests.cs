@@ -35,7 +35,7 @@ namespace CoreScript.Tests
         {
             Assert.True(canvas.gameObject.activeSelf);
             Assert.Equal(text, this.text.text);
-            foreach (var name in ButtonNames.Take(6))
+            foreach (var name in ButtonNames)
                 Assert.True(shown.Contains(name) == buttons[name].gameObject.activeSelf, name);
         }
 
@@ -47,6 +47,7 @@ namespace CoreScript.Tests
             messageData.noAction += type => answers.Add($"no {type}");
             messageData.confirmAction += type => answers.Add($"confirm {type}");
 
+            messageData.messageActionResponse(false, "Buy?", () => answers.Add("submit"), () => answers.Add("cancel"));
             messageData.messageAction(false, "Leave?", MessageType.Exit);
             AssertShown("Leave?", "yesButton", "noButton");
             Host.Press(buttons["yesButton"]);
@@ -70,12 +71,12 @@ namespace CoreScript.Tests
                 messageData.messageActionResponse(confirm, "Buy?", () => runs.Add("submit"), withCancel ? () => runs.Add("cancel") : null);
 
             Ask(false, true);
-            AssertShown("Buy?", "yesButtonAction", "noButtonAction");
+            AssertShown("Buy?", "yesButtonAction", "noButtonAction", "closeButtonAction");
             Host.Press(buttons["yesButtonAction"]);
             Ask(false, true);
             Host.Press(buttons["noButtonAction"]);
             Ask(true, true);
-            AssertShown("Buy?", "confirmButtonAction");
+            AssertShown("Buy?", "confirmButtonAction", "closeButtonAction");
             Host.Press(buttons["closeButtonAction"]);
             Ask(true, true);
             Host.Press(buttons["confirmButtonAction"]);

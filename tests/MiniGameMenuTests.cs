@@ -39,7 +39,7 @@ namespace CoreScript.Tests
         }
 
         /// <summary>Items: season one (Mission01), season two (S2Mission01), season one (Mission02).</summary>
-        private MiniGameMenu StartMenu(bool hideButtons = false)
+        private MiniGameMenu StartMenu(bool hideButtons = false, int dotsIndex = 0)
         {
             lockIcons = new[] { new GameObject("Lock1"), new GameObject("Lock2"), new GameObject("Lock3") };
             items = new[] { (Season.Season1, 0), (Season.Season2, 0), (Season.Season1, 1) }.Select((item, index) =>
@@ -50,7 +50,7 @@ namespace CoreScript.Tests
                     ("lockAnimator", itemObject.AddComponent<Animator>()), ("lockAudioData", lockFx));
             }).ToArray();
             var menuObject = new GameObject("MiniGameMenu");
-            Host.Add<Dots>(menuObject, ("dots", dots), ("onSprite", dotOn), ("offSprite", new Sprite()));
+            Host.Add<Dots>(menuObject, ("dots", dots), ("onSprite", dotOn), ("offSprite", new Sprite())).IndexNow = dotsIndex;
             var menu = Host.Add<MiniGameMenu>(menuObject, ("content", content), ("miniGameContents", items), ("halfHeightContent", 50f),
                 ("halfHeightItem", 50f), ("distanceX", 800f), ("leftButton", left), ("rightButton", right), ("backButton", back),
                 ("buttonFx", buttonFx), ("hideButtons", hideButtons), ("missionNameToHide", MissionName.Mission04));
@@ -80,7 +80,9 @@ namespace CoreScript.Tests
         [Fact]
         public void RightAndLeftMoveThePageSlideTheContentAndHideAtTheEnds()
         {
-            StartMenu();
+            StartMenu(dotsIndex: 2);
+            Run(3f);
+            Assert.Equal(100f, content.localPosition.x);
             Assert.Equal((false, true), (left.gameObject.activeSelf, right.gameObject.activeSelf));
             Host.Press(right);
             Run(3f);

@@ -67,6 +67,8 @@ namespace CoreScript.Tests
             PlayerPrefsManager.SetFirstBusInsideStatus(true);
             PlayerPrefsManager.SetDataStatus("received");
             PlayerPrefsManager.SetVideoCashStatus("intro", 3);
+            PlayerPrefsManager.SetVideoCashStatus("outro", 1);
+            PlayerPrefsManager.SetVideoCashStatus("intro", 4);
             PlayerPrefsManager.SetBusStatus(true);
 
             PlayerPrefsManager.ClearZoomCameraCash();
@@ -78,7 +80,7 @@ namespace CoreScript.Tests
             Assert.Equal((false, 3.5f, 0f), (PlayerPrefsManager.GetZoomStatus(), PlayerPrefsManager.GetFirstCameraZoom(), PlayerPrefsManager.GetTimeForZoom()));
             Assert.Equal((false, 0f), (PlayerPrefsManager.GetCameraPosStatus(), PlayerPrefsManager.GetTimeForChangeCameraPos()));
             Assert.Equal((false, ""), (PlayerPrefsManager.GetFirstBusInsideStatus(), PlayerPrefsManager.GetDataStatus()));
-            Assert.Equal((3, true), (PlayerPrefsManager.GetVideoCashStatus("intro"), PlayerPrefsManager.GetBusStatus()));
+            Assert.Equal((0, 0, true), (PlayerPrefsManager.GetVideoCashStatus("intro"), PlayerPrefsManager.GetVideoCashStatus("outro"), PlayerPrefsManager.GetBusStatus()));
         }
     }
 }

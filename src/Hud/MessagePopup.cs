@@ -65,6 +65,7 @@ namespace CoreScript.Hud
             yesButtonAction.gameObject.SetActive(false);
             noButtonAction.gameObject.SetActive(false);
             confirmButtonAction.gameObject.SetActive(false);
+            closeButtonAction.gameObject.SetActive(false);
             
             if (confirmMessage)
             {
@@ -92,6 +93,7 @@ namespace CoreScript.Hud
             yesButton.gameObject.SetActive(false);
             noButton.gameObject.SetActive(false);
             confirmButton.gameObject.SetActive(false);
+            closeButtonAction.gameObject.SetActive(true);
             
             if (confirmMessage)
             {

@@ -55,15 +55,13 @@ namespace CoreScript.Hud
 
             iDots = GetComponent<IDots>();
             move = true;
-            // targetX is computed from the index before it is reset to 0 below, so the first slide
-            // targets whatever IndexNow held at start.
+            // The index is reset to 0 first, so the first slide targets the item selected.
+            iDots.IndexNow = 0;
             targetX = new Vector2(CalculateX(iDots.IndexNow), 0);
             
             leftButton.onClick.AddListener(LeftButton);
             rightButton.onClick.AddListener(RightButton);
             backButton.onClick.AddListener(BackButton);
-
-            iDots.IndexNow = 0;
         }
 
         private void LateUpdate()

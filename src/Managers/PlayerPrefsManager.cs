@@ -59,6 +59,7 @@ namespace CoreScript.Managers {
         const string PlayedCountKey = "playedCount";
         const string SeasonEndingKey = "seasonEnd";
         const string VideoCashStatusKey = "videoCashStatus";
+        const string VideoCashNamesKey = "videoCashNames";
         const string DataReceivedStatusKey = "dataReceivedStatus";
         const string BagInventoryActivateKey = "bagInventoryActivate";
         const string NextSeasonShowKey = "nextSeasonShow";
@@ -589,8 +590,12 @@ namespace CoreScript.Managers {
         /// set video cash status for updating 
         /// </summary>
         public static void SetVideoCashStatus(string _dataName, int version) {
-            // One key per data name holds an int version; a missing key reads as 0.
+            // One key per data name holds an int version; a missing key reads as 0. Each name is
+            // listed once under VideoCashNamesKey, so ClearVideoStatusCash can find its key.
             PlayerPrefs.SetInt(VideoCashStatusKey + _dataName, version);
+            var names = PlayerPrefs.GetString(VideoCashNamesKey);
+            if (System.Array.IndexOf(names.Split('\n'), _dataName) < 0)
+                PlayerPrefs.SetString(VideoCashNamesKey, names + _dataName + "\n");
         }
 
         /// <summary>
@@ -604,8 +609,10 @@ namespace CoreScript.Managers {
         /// clear status of video cash
         /// </summary>
         public static void ClearVideoStatusCash() {
-            // Deletes only the key equal to the bare prefix; per-name keys written by
-            // SetVideoCashStatus stay.
+            // Deletes the key of every name SetVideoCashStatus listed, then the list.
+            foreach (var name in PlayerPrefs.GetString(VideoCashNamesKey).Split('\n'))
+                PlayerPrefs.DeleteKey(VideoCashStatusKey + name);
+            PlayerPrefs.DeleteKey(VideoCashNamesKey);
             PlayerPrefs.DeleteKey(VideoCashStatusKey);
         }
 
