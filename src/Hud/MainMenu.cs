@@ -18,7 +18,7 @@ namespace CoreScript.Hud
         bool firstIntroDone;
         [SerializeField] private GameCenterController gameCenterController;
         private bool informationSent;
-        private int payedCount;
+        private int paidCount;
         private void Start()
         {
             touchScreen.onClick.AddListener(Touch);
@@ -46,11 +46,11 @@ namespace CoreScript.Hud
             // Runs a single time on the first frame, after every Start has run, instead of inside
             // Start.
             if(informationSent) return;
-            SenInformationToServer();
+            SendInformationToServer();
             informationSent = true;
         }
 
-        private void SenInformationToServer()
+        private void SendInformationToServer()
         {
             // Details are sent only when the controller is active, the player has registered and
             // the server does not yet hold them.
@@ -62,7 +62,7 @@ namespace CoreScript.Hud
                 }
             }
 
-            payedCount = PlayerPrefs.GetInt("totalPaymentCount");
+            paidCount = PlayerPrefs.GetInt("totalPaymentCount");
         }
     }
 }
