@@ -69,7 +69,7 @@ namespace CoreScript.Hud
 
         #endregion
 
-        #region Methodes
+        #region Methods
 
         private void Start()
         {
@@ -160,10 +160,10 @@ namespace CoreScript.Hud
             // Drops the first star not yet lost and calls the hint listeners once per click. A
             // star is marked lost when its fade starts, so a fading star is not chosen again.
             if (!bottomIsEnable || starCount <= 0) return;
-            foreach (var t in stars)
+            foreach (var star in stars)
             {
-                if (t.GetComponent<MiniGameHudLostStar>().isStarLost) continue;
-                t.StarLost();
+                if (star.isStarLost) continue;
+                star.StarLost();
                 starCount--;
                 hint?.Invoke();
                 return;
