@@ -104,9 +104,7 @@ namespace CoreScript.Hud
                 // cancelAction.
                 confirmButtonAction.gameObject.SetActive(true);
 
-                responseToSubmitAction = null;
                 responseToSubmitAction = submitAction;
-                responseToCancelAction = null;
                 responseToCancelAction = cancelAction;
             }
             else
@@ -116,9 +114,7 @@ namespace CoreScript.Hud
                 noButtonAction.gameObject.SetActive(true);
                 confirmButtonAction.gameObject.SetActive(false);
 
-                responseToSubmitAction = null;
                 responseToSubmitAction = submitAction;
-                responseToCancelAction = null;
                 responseToCancelAction = cancelAction;
             }
         }
