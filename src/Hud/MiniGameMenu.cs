@@ -135,7 +135,7 @@ namespace CoreScript.Hud
             SoundManagerData.Instance.PlayFx(buttonFx);
             GameManager.Instance.gameHud.fadeScreen.FadeIn();
             backButton.GetComponent<Animator>().GetBehaviour<ButtonAnimationControl>().GetAnimationStatus(true, GameStatus.MainMenu);
-            GameManager.Instance.sceneController.LoadNextScene(0);
+            GameManager.Instance.sceneController.LoadNextScene((int) ScenesList.MainMenu);
             PlayerPrefsManager.SetEnterFromMiniGameMenu(false);
         }
 
