@@ -1,4 +1,3 @@
-using CoreScript.Hud;
 using CoreScript.Scene;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using CoreScript.Managers;
-using CoreScript.Scene;
 using UnityEngine;
 
 namespace CoreScript.Hud

@@ -1,7 +1,6 @@
 using System.Collections;
 using CoreScript.Managers;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace CoreScript.Hud
 {

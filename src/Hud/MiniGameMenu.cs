@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
-using CoreScript.Hud;
 using CoreScript.Hud.Interfaces;
 using System.Collections;
-using System.Collections.Generic;
 using CoreScript.Managers;
 using CoreScript.MissionAndItems.Missions;
 using CoreScript.Scene;

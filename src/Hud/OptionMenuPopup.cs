@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using CoreScript.Managers;
 using CoreScript.MissionAndItems.Missions;
-using CoreScript.Scene;
 
 namespace CoreScript.Hud
 {

@@ -1,6 +1,3 @@
-using CoreScript.MissionAndItems.Missions;
-using CoreScript.Scene;
-using NaughtyAttributes;
 using UnityEngine;
 
 namespace CoreScript.Hud
@@ -38,14 +35,6 @@ namespace CoreScript.Hud
         }
 
         public OptionPopupData optionPopupData;
-
-        #endregion
-
-
-
-        #region Methodes
-
-
 
         #endregion
     }

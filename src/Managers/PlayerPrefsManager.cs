@@ -1,8 +1,6 @@
-using CoreScript.MissionAndItems;
 using CoreScript.MissionAndItems.Missions;
 using static CoreScript.MissionAndItems.Season2Missions;
 using CoreScript.MissionAndItems.TutorialItems;
-using CoreScript.Scene;
 using UnityEngine;
 
 namespace CoreScript.Managers {
@@ -11,7 +9,7 @@ namespace CoreScript.Managers {
     /// to 1, so a missing key reads as false.
     /// </summary>
     public static class PlayerPrefsManager {
-        #region Constans
+        #region Constants
 
         /// <summary>
         /// Stored key strings; renaming one loses the value already saved on devices under the old
